@@ -1,0 +1,25 @@
+using eSalesPro.Models.BO;
+using System.Web;
+
+namespace eSalesPro.Services
+{
+    public class ServiceBO
+    {
+        public CompanyServices company { get; set; }
+        public SupplierServices supplier { get; set; }
+        public UserServices user { get; set; }
+        public LoginServices login { get; set; }
+        eSalesPro.Models.Database1Entities db = new eSalesPro.Models.Database1Entities();
+        public ServiceBO()
+        {
+            company = new CompanyServices();
+            supplier = new SupplierServices();
+        }
+
+        public void save()
+        {
+            db.SaveChanges();
+        }
+
+    }
+}
