@@ -10,7 +10,6 @@ using eSalesPro.SessionManagement;
 using System.Data.Entity.Validation;
 using System.Diagnostics;
 using eSalesPro.Utils;
-using eSalesPro.Monitoring;
 using System.Runtime;
 
 namespace eSalesPro.Controllers

@@ -630,7 +630,7 @@ namespace eSalesPro.Controllers
         {
             Purchase_Order purchase = purchase_service.find_purchase_order(id);
 
-            List<PO_Sale_Invoice> purchase_invoices = purchase_service.find_PO_Sale_Invoice_by_PO(id);
+            purchase_service.find_PO_Sale_Invoice_by_PO(id);
 
             purchase.is_Active = AppConstants.AppConstant.zeroValue;
 

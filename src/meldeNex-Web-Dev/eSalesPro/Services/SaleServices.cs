@@ -1,5 +1,4 @@
 using eSalesPro.Models;
-using eSalesPro.Models.BO;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using eSalesPro.Models.BO;
 using System.Web;
 
 namespace eSalesPro.Services

@@ -1,0 +1,11 @@
+namespace eSalesPro.Models
+{
+    using System;
+    
+    public partial class Quote_Document
+    {
+        public int Id { get; set; }
+        public int Invoice_Id { get; set; }
+        public int is_Active { get; set; }
+    }
+}
