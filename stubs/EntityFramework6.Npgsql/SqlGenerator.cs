@@ -57,7 +57,7 @@ namespace Npgsql
                 var insert = (DbInsertCommandTree)tree;
                 Bind(insert.Target);
                 var clauses = insert.SetClauses.Cast<DbSetClause>().ToList();
-                var sql = "INSERT INTO " + Table(((DbScanExpression)insert.Target.Expression).Target) + (clauses.Count == 0 ? " DEFAULT VALUES" :
+                var sql = "INSERT INTO " + Table(((DbScanExpression)insert.Target.Expression).Target) + " AS " + Quote(insert.Target.VariableName) + (clauses.Count == 0 ? " DEFAULT VALUES" :
                     " (" + string.Join(", ", clauses.Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name))) + ") VALUES (" +
                     string.Join(", ", clauses.Select(c => Expr(c.Value))) + ")");
                 return sql + Returning(insert.Returning);

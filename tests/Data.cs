@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using eSalesPro.Models;
+
+namespace eSalesPro.Tests
+{
+    // Rows that no handler of this program creates (companies, suppliers), put in as a try would, and
+    // products and warehouses made through the site's own forms.
+    public static class Data
+    {
+        public static Database1Entities Db()
+        {
+            return new Database1Entities();
+        }
+
+        public static Supplier Supplier(decimal credit_limit = 1000)
+        {
+            var db = Db();
+            var company = db.Companies.Add(new Company { Name = Site.Unique("Company"), Is_Active = 1 });
+            var supplier = db.Suppliers.Add(new Supplier
+            {
+                Name = Site.Unique("Supplier"), Company = company, Is_Active = 1, Credit = 0, Balance = 0, Credit_Limit = credit_limit,
+                Created_at = DateTime.Now, Updated_at = DateTime.Now
+            });
+            db.SaveChanges();
+            return supplier;
+        }
+
+        public static Warehouse Warehouse(Site site)
+        {
+            var name = Site.Unique("Warehouse");
+            site.Post("/Product/AddWarehouse", "name", name, "shelf", "S1", "address", "Road 1");
+            return Db().Warehouses.Single(w => w.Name == name);
+        }
+
+        public static Product Product(Site site, Supplier supplier, int quantity, params Warehouse[] stock)
+        {
+            var sku = Site.Unique("SKU").ToUpper();
+            var form = new MultipartFormDataContent();
+            foreach (var field in new[] { "sku", sku, "item_title", "Title " + sku, "barcode_code", "B" + sku, "supplier_name", supplier.Id.ToString(),
+                "normal_price", "10", "normal_vat", "2", "total_quantity", quantity.ToString(), "warn_level", "5", "inner", "1", "outer", "1" }
+                .Select((v, i) => new { v, i }).GroupBy(x => x.i / 2, x => x.v))
+                form.Add(new StringContent(field.Last()), field.First());
+            foreach (var w in stock)
+            {
+                form.Add(new StringContent(w.Id.ToString()), "ware_house_name");
+                form.Add(new StringContent("4"), "ware_house_qty");
+            }
+            site.Post("/Product/Create", form);
+            return Db().Products.Single(p => p.Custom_Label_ == sku);
+        }
+    }
+}
