@@ -15,6 +15,7 @@ namespace Npgsql
     {
         public readonly Dictionary<string, object> Constants = new Dictionary<string, object>();
         readonly Dictionary<string, List<string>> variables = new Dictionary<string, List<string>>();
+        readonly Dictionary<string, string> groupVariables = new Dictionary<string, string>();
         int aliases;
 
         class Relation
@@ -162,6 +163,7 @@ namespace Npgsql
                         var input = Query(group.Input.Expression);
                         variables[group.Input.VariableName] = input.Columns;
                         variables[group.Input.GroupVariableName] = input.Columns;
+                        groupVariables[group.Input.GroupVariableName] = group.Input.VariableName;
                         var names = ((RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType).Properties.Select(p => p.Name).ToList();
                         var keys = group.Keys.Select(Expr).ToList();
                         var values = keys.Concat(group.Aggregates.Select(Aggregate)).Select((v, i) => v + " AS " + Quote(names[i]));
@@ -234,7 +236,7 @@ namespace Npgsql
             names.Add(prefix);
         }
 
-        static string Path(DbExpression e, out string variable)
+        string Path(DbExpression e, out string variable)
         {
             var names = new List<string>();
             while (e.ExpressionKind == DbExpressionKind.Property)
@@ -245,6 +247,8 @@ namespace Npgsql
             if (e.ExpressionKind != DbExpressionKind.VariableReference)
                 throw new NotSupportedException("Npgsql stand-in: property of " + e.ExpressionKind);
             variable = ((DbVariableReferenceExpression)e).VariableName;
+            if (groupVariables.ContainsKey(variable))
+                variable = groupVariables[variable];
             return string.Join(".", names);
         }
 
