@@ -9,6 +9,7 @@ namespace eSalesPro.Tests
         {
             var site = new Site();
             Assert.Contains("name=\"username\"", site.Get("/"));
+            Assert.Contains("action=\"/Home/Login\"", site.Get("/Home/Login"));
             site.Post("/Home/Login", "username", "admin", "password", "admin");
             Assert.Equal("/User", site.Redirect);
             Assert.Contains("<td>Administrator</td>", site.Get("/User/Index"));
@@ -44,11 +45,15 @@ namespace eSalesPro.Tests
         }
 
         [Fact]
-        public void Logout_ends_the_session()
+        public void Logout_and_reset_end_the_session()
         {
             var site = Site.SignedIn();
             site.Get("/Home/Logout");
             Assert.Equal("/", site.Redirect);
+            site.Get("/User/Index");
+            Assert.Equal("/", site.Redirect);
+            site = Site.SignedIn();
+            site.Get("/Home/ResetSession");
             site.Get("/User/Index");
             Assert.Equal("/", site.Redirect);
         }

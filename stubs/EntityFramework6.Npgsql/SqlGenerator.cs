@@ -130,33 +130,19 @@ namespace Npgsql
                         var from = From(sort.Input);
                         return new Relation { Sql = "SELECT *" + from + " ORDER BY " + OrderBy(sort.SortOrder), Columns = variables[sort.Input.VariableName] };
                     }
-                case DbExpressionKind.Skip:
-                    {
-                        var skip = (DbSkipExpression)e;
-                        var from = From(skip.Input);
-                        return new Relation { Sql = "SELECT *" + from + " ORDER BY " + OrderBy(skip.SortOrder) + " OFFSET " + Expr(skip.Count), Columns = variables[skip.Input.VariableName] };
-                    }
                 case DbExpressionKind.Limit:
                     {
                         var limit = (DbLimitExpression)e;
                         var input = Query(limit.Argument);
                         return new Relation { Sql = "SELECT * FROM (" + input.Sql + ") AS " + Quote("_t" + aliases++) + " LIMIT " + Expr(limit.Limit), Columns = input.Columns };
                     }
-                case DbExpressionKind.Distinct:
-                    {
-                        var input = Query(((DbDistinctExpression)e).Argument);
-                        return new Relation { Sql = "SELECT DISTINCT * FROM (" + input.Sql + ") AS " + Quote("_t" + aliases++), Columns = input.Columns };
-                    }
                 case DbExpressionKind.InnerJoin:
                 case DbExpressionKind.LeftOuterJoin:
-                case DbExpressionKind.FullOuterJoin:
                     {
                         var join = (DbJoinExpression)e;
-                        var kind = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : e.ExpressionKind == DbExpressionKind.LeftOuterJoin ? " LEFT OUTER JOIN " : " FULL OUTER JOIN ";
+                        var kind = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ";
                         return Join(new[] { join.Left, join.Right }, kind, join.JoinCondition);
                     }
-                case DbExpressionKind.CrossJoin:
-                    return Join(((DbCrossJoinExpression)e).Inputs, " CROSS JOIN ", null);
                 case DbExpressionKind.GroupBy:
                     {
                         var group = (DbGroupByExpression)e;
@@ -191,7 +177,7 @@ namespace Npgsql
             var select = columns.Select(c => { var dot = c.IndexOf('.'); return Quote(c.Substring(0, dot)) + "." + Quote(c.Substring(dot + 1)) + " AS " + Quote(c); });
             return new Relation
             {
-                Sql = "SELECT " + string.Join(", ", select) + " FROM " + string.Join(kind, from) + (condition == null ? "" : " ON " + Expr(condition)),
+                Sql = "SELECT " + string.Join(", ", select) + " FROM " + string.Join(kind, from) + " ON " + Expr(condition),
                 Columns = columns
             };
         }
@@ -203,13 +189,10 @@ namespace Npgsql
 
         string Aggregate(DbAggregate aggregate)
         {
-            var function = ((DbFunctionAggregate)aggregate).Function.Name.ToUpperInvariant();
-            if (function == "BIGCOUNT")
-                function = "COUNT";
-            return function + "(" + (((DbFunctionAggregate)aggregate).Distinct ? "DISTINCT " : "") + string.Join(", ", aggregate.Arguments.Select(Expr)) + ")";
+            return ((DbFunctionAggregate)aggregate).Function.Name.ToUpperInvariant() + "(" + string.Join(", ", aggregate.Arguments.Select(Expr)) + ")";
         }
 
-        // Writes "value AS name" for every column of a row-typed expression, nested rows as "outer.inner".
+        // Writes "value AS name" for every column of a row, nested rows as "outer.inner".
         void Flatten(DbExpression e, string prefix, List<string> columns, List<string> names)
         {
             if (e.ExpressionKind == DbExpressionKind.NewInstance && e.ResultType.EdmType is RowType)
@@ -218,18 +201,6 @@ namespace Npgsql
                 var arguments = ((DbNewInstanceExpression)e).Arguments;
                 for (int i = 0; i < arguments.Count; i++)
                     Flatten(arguments[i], prefix + (prefix == "" ? "" : ".") + row.Properties[i].Name, columns, names);
-                return;
-            }
-            if (e.ResultType.EdmType is RowType || e.ResultType.EdmType is EntityType)
-            {
-                string variable;
-                var path = Path(e, out variable);
-                foreach (var column in variables[variable].Where(c => path == "" || c.StartsWith(path + ".")))
-                {
-                    var name = prefix + (prefix == "" ? "" : ".") + (path == "" ? column : column.Substring(path.Length + 1));
-                    columns.Add(Quote(variable) + "." + Quote(column) + " AS " + Quote(name));
-                    names.Add(name);
-                }
                 return;
             }
             columns.Add(Expr(e) + " AS " + Quote(prefix));
@@ -280,46 +251,15 @@ namespace Npgsql
                 case DbExpressionKind.GreaterThanOrEquals: return Binary(e, " >= ");
                 case DbExpressionKind.And: return Binary(e, " AND ");
                 case DbExpressionKind.Or: return Binary(e, " OR ");
-                case DbExpressionKind.Plus: return Binary(e, " + ");
-                case DbExpressionKind.Minus: return Binary(e, " - ");
-                case DbExpressionKind.Multiply: return Binary(e, " * ");
-                case DbExpressionKind.Divide: return Binary(e, " / ");
-                case DbExpressionKind.Modulo: return Binary(e, " % ");
-                case DbExpressionKind.UnaryMinus: return "(-" + Expr(((DbArithmeticExpression)e).Arguments[0]) + ")";
                 case DbExpressionKind.Not: return "(NOT " + Expr(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.IsNull: return "(" + Expr(((DbIsNullExpression)e).Argument) + " IS NULL)";
-                case DbExpressionKind.IsEmpty: return "(NOT EXISTS (" + Query(((DbIsEmptyExpression)e).Argument).Sql + "))";
-                case DbExpressionKind.Cast:
-                    return "CAST(" + Expr(((DbCastExpression)e).Argument) + " AS " + NpgsqlProviderManifest.StoreTypeName(((PrimitiveType)e.ResultType.EdmType).PrimitiveTypeKind) + ")";
-                case DbExpressionKind.Case:
-                    {
-                        var c = (DbCaseExpression)e;
-                        var whens = c.When.Select((w, i) => " WHEN " + Expr(w) + " THEN " + Expr(c.Then[i]));
-                        return "(CASE" + string.Concat(whens) + " ELSE " + Expr(c.Else) + " END)";
-                    }
-                case DbExpressionKind.Like:
-                    {
-                        var like = (DbLikeExpression)e;
-                        return "(" + Expr(like.Argument) + " LIKE " + Expr(like.Pattern) + (like.Escape.ExpressionKind == DbExpressionKind.Null ? "" : " ESCAPE " + Expr(like.Escape)) + ")";
-                    }
             }
             throw new NotSupportedException("Npgsql stand-in: no SQL for " + e.ExpressionKind);
         }
 
         string Binary(DbExpression e, string op)
         {
-            DbExpression left, right;
-            if (e is DbBinaryExpression)
-            {
-                left = ((DbBinaryExpression)e).Left;
-                right = ((DbBinaryExpression)e).Right;
-            }
-            else
-            {
-                left = ((DbArithmeticExpression)e).Arguments[0];
-                right = ((DbArithmeticExpression)e).Arguments[1];
-            }
-            return "(" + Expr(left) + op + Expr(right) + ")";
+            return "(" + Expr(((DbBinaryExpression)e).Left) + op + Expr(((DbBinaryExpression)e).Right) + ")";
         }
     }
 }
