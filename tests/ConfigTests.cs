@@ -12,10 +12,7 @@ namespace eSalesPro.Tests
         public void Settings_are_created_with_a_logo_and_edited()
         {
             var shop = Site.Unique("Shop");
-            var form = new MultipartFormDataContent();
-            foreach (var f in new[] { "c_shop_no", shop, "c_city", "Leeds", "c_vat_percentage", "20", "host_name", "mail.local", "sold_history_checkbox", "1", "show_details", "1", "excludeVatCreate", "0" }
-                .Select((v, i) => new { v, i }).GroupBy(x => x.i / 2, x => x.v))
-                form.Add(new StringContent(f.Last()), f.First());
+            var form = Site.Form("c_shop_no", shop, "c_city", "Leeds", "c_vat_percentage", "20", "host_name", "mail.local", "sold_history_checkbox", "1", "show_details", "1", "excludeVatCreate", "0");
             form.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "c_file", "logo.png");
             site.Post("/Config/Create_Config", form);
             Assert.Equal("/Config/Config_Settings", site.Redirect);

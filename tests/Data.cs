@@ -37,11 +37,8 @@ namespace eSalesPro.Tests
         public static Product Product(Site site, Supplier supplier, int quantity, params Warehouse[] stock)
         {
             var sku = Site.Unique("SKU").ToUpper();
-            var form = new MultipartFormDataContent();
-            foreach (var field in new[] { "sku", sku, "item_title", "Title " + sku, "barcode_code", "B" + sku, "supplier_name", supplier.Id.ToString(),
-                "normal_price", "10", "normal_vat", "2", "total_quantity", quantity.ToString(), "warn_level", "5", "inner", "1", "outer", "1" }
-                .Select((v, i) => new { v, i }).GroupBy(x => x.i / 2, x => x.v))
-                form.Add(new StringContent(field.Last()), field.First());
+            var form = Site.Form("sku", sku, "item_title", "Title " + sku, "barcode_code", "B" + sku, "supplier_name", supplier.Id.ToString(),
+                "normal_price", "10", "normal_vat", "2", "total_quantity", quantity.ToString(), "warn_level", "5", "inner", "1", "outer", "1");
             foreach (var w in stock)
             {
                 form.Add(new StringContent(w.Id.ToString()), "ware_house_name");

@@ -33,12 +33,8 @@ namespace eSalesPro.Tests
             var b = Data.Warehouse(site);
             var p = Data.Product(site, Data.Supplier(), 10, a);
             Assert.Contains("name=\"cat_name\"", site.Get("/Product/Edit/" + p.Id));
-            var form = new MultipartFormDataContent();
-            foreach (var f in new[] { "sku", p.Custom_Label_, "item_title", "Renamed", "barcode", "NEWBAR", "supplier_name", p.Supplier_Id.ToString(),
-                "cat_name", "1", "total_quantity", "5", "normal_price", "12", "ware_house_name", b.Id.ToString(), "ware_house_qty", "9" }
-                .Select((v, i) => new { v, i }).GroupBy(x => x.i / 2, x => x.v))
-                form.Add(new StringContent(f.Last()), f.First());
-            site.Post("/Product/Edit/" + p.Id, form);
+            site.Post("/Product/Edit/" + p.Id, Site.Form("sku", p.Custom_Label_, "item_title", "Renamed", "barcode", "NEWBAR", "supplier_name", p.Supplier_Id.ToString(),
+                "cat_name", "1", "total_quantity", "5", "normal_price", "12", "ware_house_name", b.Id.ToString(), "ware_house_qty", "9"));
             var db = Data.Db();
             var edited = db.Products.Find(p.Id);
             Assert.Equal(15, edited.Quantity.Quantity1);

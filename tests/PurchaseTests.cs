@@ -41,10 +41,7 @@ namespace eSalesPro.Tests
             }
             for (int i = 0; i < changes.Length; i += 2)
                 fields[changes[i]] = changes[i + 1];
-            var form = new MultipartFormDataContent();
-            foreach (var f in fields)
-                form.Add(new StringContent(f.Value), f.Key);
-            site.Post("/Purchase/Create_Purchase", form);
+            site.Post("/Purchase/Create_Purchase", Site.Form(fields.SelectMany(f => new[] { f.Key, f.Value }).ToArray()));
             var code = "PO-" + number;
             return Data.Db().Purchase_Order.Single(x => x.Purchase_Number == code);
         }

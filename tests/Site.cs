@@ -39,6 +39,14 @@ namespace eSalesPro.Tests
             return Last.Content.ReadAsStringAsync().Result;
         }
 
+        public static MultipartFormDataContent Form(params string[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new StringContent(fields[i + 1]), fields[i]);
+            return form;
+        }
+
         public string Post(string path, MultipartFormDataContent form)
         {
             Last = client.PostAsync(path, form).Result;
