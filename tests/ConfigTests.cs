@@ -29,6 +29,7 @@ namespace eSalesPro.Tests
             Assert.Equal("York", edited.City);
             Assert.Equal(5, edited.Vat_Percentage);
             Assert.Equal(1, edited.Exclude_Vat);
+            Assert.Equal(new byte[] { 1, 2, 3 }, edited.Image);
         }
 
         [Fact]

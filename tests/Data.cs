@@ -34,10 +34,10 @@ namespace eSalesPro.Tests
             return Db().Warehouses.Single(w => w.Name == name);
         }
 
-        public static Product Product(Site site, Supplier supplier, int quantity, params Warehouse[] stock)
+        public static Product Product(Site site, Supplier supplier, int quantity, int category = 1, params Warehouse[] stock)
         {
             var sku = Site.Unique("SKU").ToUpper();
-            var form = Site.Form("sku", sku, "item_title", "Title " + sku, "barcode_code", "B" + sku, "supplier_name", supplier.Id.ToString(),
+            var form = Site.Form("sku", sku, "item_title", "Title " + sku, "barcode_code", "B" + sku, "supplier_name", supplier.Id.ToString(), "cat_name", category.ToString(),
                 "normal_price", "10", "normal_vat", "2", "total_quantity", quantity.ToString(), "warn_level", "5", "inner", "1", "outer", "1");
             foreach (var w in stock)
             {
@@ -46,6 +46,15 @@ namespace eSalesPro.Tests
             }
             site.Post("/Product/Create", form);
             return Db().Products.Single(p => p.Custom_Label_ == sku);
+        }
+
+        // Runs a check while a table is empty: the table is set aside and an empty copy stands in for it.
+        public static void WithEmpty(string table, Action check)
+        {
+            var db = Db().Database;
+            db.ExecuteSqlCommand("ALTER TABLE \"" + table + "\" RENAME TO \"" + table + "_kept\"; CREATE TABLE \"" + table + "\" (LIKE \"" + table + "_kept\" INCLUDING ALL)");
+            try { check(); }
+            finally { db.ExecuteSqlCommand("DROP TABLE \"" + table + "\"; ALTER TABLE \"" + table + "_kept\" RENAME TO \"" + table + "\""); }
         }
     }
 }

@@ -14,15 +14,18 @@ namespace eSalesPro.Tests
             var supplier = Data.Supplier();
             var a = Data.Warehouse(site);
             var b = Data.Warehouse(site);
-            var p = Data.Product(site, supplier, 7, a, b);
+            var category = Site.Unique("Cat");
+            site.Get("/Product/addCategory?name=" + category);
+            var p = Data.Product(site, supplier, 7, Data.Db().Product_Categories.Single(c => c.Type == category).Id, a, b);
             Assert.Equal("/Product/List", site.Redirect);
             Assert.Equal(7, Data.Db().Quantities.Find(p.Quantity_Id).Quantity1);
-            Assert.Equal(1, p.Category_Id);
+            Assert.Equal(category, Data.Db().Products.Find(p.Id).Product_Categories.Type);
             Assert.Equal(2, Data.Db().Product_At_Warehouse.Count(x => x.Product_Id == p.Id));
             var list = site.Get("/Product/List");
             Assert.Contains("<td>" + p.Custom_Label_ + "</td>", list);
             Assert.Contains("<td>" + supplier.Name + "</td>", list);
             Assert.Contains("name=\"ware_house_qty\"", list);
+            Assert.Contains("name=\"cat_name\"", list);
             Assert.Contains(p.Custom_Label_, site.Get("/Product/Export_Product_List"));
         }
 
@@ -31,12 +34,16 @@ namespace eSalesPro.Tests
         {
             var a = Data.Warehouse(site);
             var b = Data.Warehouse(site);
-            var p = Data.Product(site, Data.Supplier(), 10, a);
+            var p = Data.Product(site, Data.Supplier(), 10, 1, a);
+            var db = Data.Db();
+            db.Products.Find(p.Id).Image = new byte[] { 7 };
+            db.SaveChanges();
             Assert.Contains("name=\"cat_name\"", site.Get("/Product/Edit/" + p.Id));
             site.Post("/Product/Edit/" + p.Id, Site.Form("sku", p.Custom_Label_, "item_title", "Renamed", "barcode", "NEWBAR", "supplier_name", p.Supplier_Id.ToString(),
                 "cat_name", "1", "total_quantity", "5", "normal_price", "12", "ware_house_name", b.Id.ToString(), "ware_house_qty", "9"));
-            var db = Data.Db();
+            db = Data.Db();
             var edited = db.Products.Find(p.Id);
+            Assert.Equal(new byte[] { 7 }, edited.Image);
             Assert.Equal(15, edited.Quantity.Quantity1);
             Assert.Equal("NEWBAR", edited.Barcode);
             var rows = db.Product_At_Warehouse.Where(x => x.Product_Id == p.Id).ToList();

@@ -96,7 +96,8 @@ namespace eSalesPro.Tests
         {
             var a = Site.Unique("SN");
             var b = Site.Unique("SN");
-            var po = Order("invoice_description1", "Phone (Serial No." + a + ")(Serial No." + b + ")", "serial_number_value_input_checkbox1", "1");
+            var po = Order("invoice_description1", "Phone (Serial No." + a + ")(Serial No." + b + ")", "serial_number_value_input_checkbox1", "1", "invoice_quantity1", "3");
+            Assert.Equal("/Purchase/View_Purchase_Order/" + po.Id, site.Redirect);
             var serials = Data.Db().Serial_Number_Purchase_Table.Where(x => x.PO_Id == po.Id).Select(x => x.Serial_Number).ToList();
             Assert.Equal(new[] { a, b }, serials.OrderBy(x => x == b).ToArray());
             Assert.Equal("True", site.Get("/Product/Check_Serial_Number_PO?SR_Value=" + a));
@@ -118,6 +119,9 @@ namespace eSalesPro.Tests
         public void Edit_receives_quantities_and_settles_an_unpaid_order()
         {
             var po = Order();
+            var db = Data.Db();
+            db.Purchase_Order.Find(po.Id).Image_Invoice = new byte[] { 9 };
+            db.SaveChanges();
             Assert.Contains("name=\"invoice_receieved_quantity2\"", site.Get("/Purchase/Edit_Purchase_Order/" + po.Id));
             site.Post("/Purchase/Edit_Purchase_Order/" + po.Id, "payment_status_value_after_disabled", "2", "supplier_IDD", supplier.Id.ToString(),
                 "payment_method_id", "1", "payment_status_id", "1", "payment_piriority_id", "1", "po_status_id", "3", "order_sub_total_hidden", "100",
@@ -125,8 +129,9 @@ namespace eSalesPro.Tests
                 "received_sub_total_hidden", "50", "received_vat_hidden", "10", "received_total_hidden", "60",
                 "invoice_receieved_quantity1", "2", "invoice_receieved_quantity2", "2");
             Assert.Equal("/Report/PurchaseOrderReport", site.Redirect);
-            var db = Data.Db();
+            db = Data.Db();
             var edited = db.Purchase_Order.Find(po.Id);
+            Assert.Equal(new byte[] { 9 }, edited.Image_Invoice);
             Assert.Equal(3, edited.PO_Status_Id);
             Assert.Equal(60m, edited.Received_Total);
             Assert.All(edited.PO_Sale_Invoice, x => Assert.Equal(2m, x.Purchase_Order_Product.Quantity_Received));
@@ -138,16 +143,25 @@ namespace eSalesPro.Tests
         }
 
         [Fact]
-        public void Edit_of_a_draft_into_an_unpaid_order_charges_the_supplier()
+        public void Edit_into_an_unpaid_order_charges_the_supplier_what_is_left_now()
         {
             var po = Order("SubmitionType", "Draft");
-            site.Post("/Purchase/Edit_Purchase_Order/" + po.Id, "payment_status_value_after_disabled", "2", "supplier_IDD", supplier.Id.ToString(),
+            Action<int> edit = left => site.Post("/Purchase/Edit_Purchase_Order/" + po.Id, "payment_status_value_after_disabled", "2", "supplier_IDD", supplier.Id.ToString(),
                 "payment_method_id", "6", "payment_status_id", "2", "payment_piriority_id", "4", "po_status_id", "2", "order_total_hidden", "120",
-                "amount_paid_hidden", "20", "left_amount_hidden", "100");
+                "amount_paid_hidden", (120 - left).ToString(), "left_amount_hidden", left.ToString());
+            edit(40);
             var s = Data.Db().Suppliers.Find(supplier.Id);
-            Assert.Equal(100m, s.Balance);
-            Assert.Equal(900m, s.Credit_Limit);
+            Assert.Equal(40m, s.Balance);
+            Assert.Equal(960m, s.Credit_Limit);
             Assert.Equal(0, Data.Db().Purchase_Order.Find(po.Id).Draft);
+            edit(50);
+            s = Data.Db().Suppliers.Find(supplier.Id);
+            Assert.Equal(50m, s.Balance);
+            Assert.Equal(50m, s.Credit);
+            Assert.Equal(950m, s.Credit_Limit);
+            var log = Data.Db().Purchase_Log.Single(x => x.Purchase_Order_ID == po.Id);
+            Assert.Equal(50m, log.Credit);
+            Assert.Equal(-1, log.Status);
         }
 
         [Fact]
@@ -156,6 +170,10 @@ namespace eSalesPro.Tests
             var po = Order();
             Assert.Contains("<td>" + po.Purchase_Number + "</td>", site.Get("/Report/PurchaseOrderReport"));
             site.Get("/Purchase/Delete_Purchase_Order/" + po.Id);
+            Assert.Equal(1, Data.Db().Purchase_Order.Find(po.Id).is_Active);
+            var token = System.Text.RegularExpressions.Regex.Match(site.Get("/Purchase/View_Purchase_Order/" + po.Id), "__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            site.Post("/Purchase/Delete_Purchase_Order/" + po.Id, "__RequestVerificationToken", token);
+            Assert.Equal("/Report/PurchaseOrderReport", site.Redirect);
             var db = Data.Db();
             Assert.Equal(0, db.Purchase_Order.Find(po.Id).is_Active);
             Assert.All(db.PO_Sale_Invoice.Where(x => x.Purchase_Order_Invoice_ID == po.Id).ToList(), x =>
@@ -167,8 +185,21 @@ namespace eSalesPro.Tests
         }
 
         [Fact]
+        public void Service_object_saves_the_company_and_supplier_added_through_it()
+        {
+            var bo = new eSalesPro.Services.ServiceBO();
+            var name = Site.Unique("Added");
+            bo.company.add(new Company { Name = name, Is_Active = 1 });
+            bo.supplier.add(new Supplier { Name = name, Company_Id = supplier.Company_Id, Is_Active = 1, Created_at = DateTime.Now, Updated_at = DateTime.Now });
+            bo.save();
+            Assert.Single(Data.Db().Companies.Where(c => c.Name == name).ToList());
+            Assert.Single(Data.Db().Suppliers.Where(c => c.Name == name).ToList());
+        }
+
+        [Fact]
         public void Order_helpers_check_numbers_add_rows_and_find_products()
         {
+            Data.WithEmpty("Purchase_Order", () => Assert.Equal("True", site.Get("/Purchase/PurchaseNumberValidation?purchase=1")));
             var po = Order();
             Assert.Equal("False", site.Get("/Purchase/PurchaseNumberValidation?purchase=" + po.Purchase_Number_Max));
             Assert.Equal("False", site.Get("/Purchase/PurchaseNumberValidation?purchase=" + (po.Purchase_Number_Max - 1)));

@@ -72,6 +72,10 @@ namespace eSalesPro.Tests
             var byDate = site.Get("/Report/SaleReportByDate?dateFrom=" + day + "&dateTo=" + DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd"));
             Assert.Contains(old.Quote_Number, byDate);
             Assert.DoesNotContain(today.Invoice_Number, byDate);
+            Assert.Contains(old.Quote_Number, site.Get("/Report/SaleReportByInvoice?invoiceId=" + old.Quote_Number.Substring(4)));
+            old.Is_Active = 0;
+            db.SaveChanges();
+            Assert.DoesNotContain(old.Quote_Number, site.Get("/Report/SaleReportByInvoice?invoiceId=" + old.Quote_Number.Substring(4)));
         }
 
         [Fact]
@@ -83,6 +87,14 @@ namespace eSalesPro.Tests
             Assert.Equal("True", site.Get("/Product/Check_Serial_Number?SR_Value=" + serial));
             Assert.Equal("", site.Get("/Report/SaleReportBySerial?str=" + Site.Unique("SN")));
             Assert.Equal(System.Net.HttpStatusCode.OK, site.Last.StatusCode);
+        }
+
+        [Fact]
+        public void Invoice_and_document_numbers_are_free_before_the_first_one()
+        {
+            var invoices = new eSalesPro.Services.InvoiceServices();
+            Data.WithEmpty("Invoice", () => Assert.True(invoices.checkInoviceNumber("INV-1", 1)));
+            Data.WithEmpty("Invoice_Document", () => Assert.Equal("New_Document", invoices.checkInoviceNumberDocument(1)));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace eSalesPro.Tests
         public void Protected_pages_redirect_without_a_session()
         {
             var site = new Site();
-            foreach (var page in new[] { "/User/Index", "/Product/List", "/Purchase/New_Purchase_Order", "/Report/SaleReport", "/Config/Config_Settings" })
+            foreach (var page in new[] { "/User/Index", "/Product/List", "/Purchase/New_Purchase_Order", "/Report/SaleReport", "/Config/Config_Settings", "/Home/Print_Document/1", "/Home/Print_Purchase_Order/1" })
             {
                 site.Get(page);
                 Assert.Equal("/", site.Redirect);

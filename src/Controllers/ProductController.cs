@@ -97,7 +97,7 @@ namespace eSalesPro.Controllers
                 p.Supplier_Code = collection["supplier_code"];
                 p.Supplier_Id = AppUtils.strToInt(collection["supplier_name"]);
                 p.Quantity_Id = q.Id;
-                p.Category_Id = 1;
+                p.Category_Id = AppUtils.strToInt(collection["cat_name"]);
 
 
                 productServices.addProduct(p);
@@ -185,7 +185,7 @@ namespace eSalesPro.Controllers
                     BinaryReader reader = new BinaryReader(file.InputStream);
                     image_bytes = reader.ReadBytes(file.ContentLength);
                 }
-                p.Image = image_bytes;
+                p.Image = image_bytes ?? p.Image;
                 p.Custom_Label_ = collection["sku"];
                 p.Item_Title = collection["item_title"];
 
@@ -292,7 +292,7 @@ namespace eSalesPro.Controllers
         {
             Product_Categories pc = productServices.find_product_category(id);
             pc.Type = category_name_edit;
-            pc.Updated_at = pc.Created_at;
+            pc.Updated_at = AppUtils.getCurrentTime();
             productServices.save();
 
 
@@ -309,7 +309,7 @@ namespace eSalesPro.Controllers
         public ActionResult Delete_Category(int id) {
             Product_Categories pc = productServices.find_product_category(id);
             pc.Is_Active = AppConstant.zeroValue;
-            pc.Updated_at = pc.Created_at;
+            pc.Updated_at = AppUtils.getCurrentTime();
             productServices.save();
             return RedirectToAction("List_Product_Categories");
         }
@@ -374,8 +374,7 @@ namespace eSalesPro.Controllers
                 wh.Name = collection["name"];
                 wh.Quantity = -1;
 
-                wh.Created_at = AppUtils.getCurrentUtcTime();
-                wh.Update_at = wh.Created_at;
+                wh.Update_at = AppUtils.getCurrentUtcTime();
                 wh.Is_active = AppConstant.Active;
 
 

@@ -253,6 +253,7 @@ namespace Npgsql
                 case DbExpressionKind.Or: return Binary(e, " OR ");
                 case DbExpressionKind.Not: return "(NOT " + Expr(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.IsNull: return "(" + Expr(((DbIsNullExpression)e).Argument) + " IS NULL)";
+                case DbExpressionKind.Cast: return "CAST(" + Expr(((DbCastExpression)e).Argument) + " AS " + NpgsqlProviderManifest.StoreTypeName(((PrimitiveType)e.ResultType.EdmType).PrimitiveTypeKind) + ")";
             }
             throw new NotSupportedException("Npgsql stand-in: no SQL for " + e.ExpressionKind);
         }

@@ -110,7 +110,7 @@ namespace eSalesPro.Controllers
 
                     imageData = binaryReader.ReadBytes(file.ContentLength);
                 }
-                config.Image = imageData; 
+                config.Image = imageData ?? config.Image; 
                 config.Shop_No = collection["shop_no"];
                 config.Street_Name = collection["street_name"];
                 config.City = collection["city"];
@@ -132,7 +132,6 @@ namespace eSalesPro.Controllers
                 config.Exclude_Vat = AppUtils.strToInt(collection["excludeVatEdit"]);
                 config.Sold_History = AppUtils.strToInt(collection["sold_history_checkbox_Edit"]);
                 config.Show_Details = AppUtils.strToInt(collection["show_details_Edit"]);
-                config.Created_at = AppUtils.getCurrentTime();
                 config.Updated_at = AppUtils.getCurrentTime();
 
                 config_service.save();

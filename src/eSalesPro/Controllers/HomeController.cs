@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.Mvc;
 using eSalesPro.Models;
 using eSalesPro.Services;
+using eSalesPro.SessionManagement;
 
 
 namespace eSalesPro.Controllers
@@ -45,7 +46,7 @@ namespace eSalesPro.Controllers
         }
         public int SessionLogin(string pass)
         {
-            string username = Session["username"].ToString();
+            string username = Convert.ToString(Session["username"]);
             LoginServices login = service.checkLogin(username, pass);
             if (login.status == 1)
             {
@@ -62,6 +63,7 @@ namespace eSalesPro.Controllers
             return View();
         }
 
+        [SessionManagment]
         public ActionResult Print_Document(int id)
         {
             Invoice invoice = invoice_service.find_invoice(id);
@@ -80,6 +82,7 @@ namespace eSalesPro.Controllers
             return View(sale_invoice);
         }
 
+        [SessionManagment]
         public ActionResult Print_Purchase_Order(int id)
         {
             Purchase_Order purchase_order = purchase_service.find_purchase_order(id);

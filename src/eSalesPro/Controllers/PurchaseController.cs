@@ -248,7 +248,7 @@ namespace eSalesPro.Controllers
                     if (AppUtils.strToInt(collection["serial_number_value_input_checkbox" + loopCounter]) == AppConstants.AppConstant.Active)
                     {
                         string[] serials = description.Split(new[] { "(Serial No." }, StringSplitOptions.None);
-                        for (int serialLoopCounter = 1; serialLoopCounter <= qty; serialLoopCounter++)
+                        for (int serialLoopCounter = 1; serialLoopCounter <= qty && serialLoopCounter < serials.Length; serialLoopCounter++)
                         {
                             Serial_Number_Purchase_Table serial_number_purchase_table = new Serial_Number_Purchase_Table();
                             serial_number_purchase_table.Serial_Number = serials[serialLoopCounter].Split(new[] { ')' })[0];
@@ -306,7 +306,7 @@ namespace eSalesPro.Controllers
                         }
                         else if (purchase_order.Payment_Piriority_Id == 5)
                         {
-                            customDate = Convert.ToDateTime(collection["customDate"]);
+                            customDate = DateTime.TryParse(collection["customDate"], out DateTime given) ? given : customDate;
                        
                         }
                         credit_amount = left_amount;
@@ -423,7 +423,7 @@ namespace eSalesPro.Controllers
             purchase_order_edit.Amount_Left = left_amount;
             purchase_order_edit.Amount_Paid = amount_paid;
 
-            purchase_order_edit.Image_Invoice = imageData;
+            purchase_order_edit.Image_Invoice = imageData ?? purchase_order_edit.Image_Invoice;
             purchase_order_edit.Payment_Method_Id = AppUtils.strToInt(collection["payment_method_id"]);
             purchase_order_edit.User_Id = 1;
 
@@ -467,14 +467,14 @@ namespace eSalesPro.Controllers
 
             if (purchase_order_edit.Payment_Status_Id == 2 && draftTemp == 0)
             {
-                supplier_temp.Balance = supplier_temp.Balance - left_amount_temp;
-                supplier_temp.Credit_Limit = supplier_temp.Credit_Limit + left_amount_temp;
+                supplier_temp.Balance = supplier_temp.Balance - left_amount_temp + left_amount;
+                supplier_temp.Credit_Limit = supplier_temp.Credit_Limit + left_amount_temp - left_amount;
                 supplier_temp.Credit = supplier_temp.Balance;
             }
             else if (purchase_order_edit.Payment_Status_Id == 2 && draftTemp == 1)
             {
-                supplier_temp.Balance = supplier_temp.Balance + left_amount_temp;
-                supplier_temp.Credit_Limit = supplier_temp.Credit_Limit - left_amount_temp;
+                supplier_temp.Balance = supplier_temp.Balance + left_amount;
+                supplier_temp.Credit_Limit = supplier_temp.Credit_Limit - left_amount;
                 supplier_temp.Credit =   supplier_temp.Balance;
             }
             else if (purchase_order_edit.Payment_Status_Id == 1 && draftTemp == 0)
@@ -502,11 +502,12 @@ namespace eSalesPro.Controllers
                 }
                 else if (purchase_order_edit.Payment_Piriority_Id == 5)
                 {
-                    customDate = Convert.ToDateTime(collection["customDate"]);
+                    customDate = DateTime.TryParse(collection["customDate"], out DateTime given) ? given : customDate;
              
                 }
                 
 
+                purchase_logs.Credit = left_amount;
                 purchase_logs.Debit = AppConstants.AppConstant.zeroValue;
                 purchase_logs.Status = AppConstants.AppConstant.pending;
                 purchase_logs.Custom_Date = customDate;
@@ -626,6 +627,8 @@ namespace eSalesPro.Controllers
             return View(purchase_service.listOfPurchaseOrderbyDraft());
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete_Purchase_Order(int id)
         {
             Purchase_Order purchase = purchase_service.find_purchase_order(id);

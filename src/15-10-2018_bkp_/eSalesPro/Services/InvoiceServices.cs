@@ -122,7 +122,7 @@ namespace eSalesPro.Services
         {
             var inv = db.Invoices
                 .Where(x => x.Invoice_Number == number && x.Is_Active == 1).ToList();
-            var max = db.Invoices.Max(x => x.Invoice_max_number);
+            var max = db.Invoices.Max(x => (decimal?)x.Invoice_max_number) ?? 0;
             if (inv.Count > 0)
             {
                 return false;
@@ -180,7 +180,7 @@ namespace eSalesPro.Services
                 .Where(x => x.Id == invoice && x.is_Active == 0)
                 .ToList();
             var count = inv.Count();
-            var max_id = db.Invoice_Document.Max(x => x.Id);
+            var max_id = db.Invoice_Document.Max(x => (int?)x.Id) ?? 0;
             max_id = max_id + 1;
             if (count == 1 && invoice < max_id)
             {
@@ -205,7 +205,7 @@ namespace eSalesPro.Services
                 .Where(x => x.Id == invoice && x.is_Active == 0)
                 .ToList();
             var count = inv.Count();
-            var max_id = db.Quote_Document.Max(x => x.Id);
+            var max_id = db.Quote_Document.Max(x => (int?)x.Id) ?? 0;
             max_id = max_id + 1;
             if (count == 1 && invoice < max_id)
             {
@@ -230,7 +230,7 @@ namespace eSalesPro.Services
                 .Where(x => x.Id == invoice && x.is_Active == 0)
                 .ToList();
             var count = inv.Count();
-            var max_id = db.Item_Sale_Document.Max(x => x.Id);
+            var max_id = db.Item_Sale_Document.Max(x => (int?)x.Id) ?? 0;
             max_id = max_id + 1;
             if (count == 1 && invoice < max_id)
             {
@@ -253,7 +253,7 @@ namespace eSalesPro.Services
         {
             var inv = db.Invoices
                 .Where(x => x.Item_Sale_Number == number && x.Is_Active == 1).ToList();
-            var max = db.Item_Sale_Document.Max(x => x.Item_Sale_Max_Number);
+            var max = db.Item_Sale_Document.Max(x => (decimal?)x.Item_Sale_Max_Number) ?? 0;
             if (inv.Count > 0)
             {
                 return false;
@@ -331,7 +331,7 @@ namespace eSalesPro.Services
         //get max invoice number
         public decimal maxNumberInvoice(decimal number)
         {
-            var max = db.Invoices.Max(x => x.Invoice_max_number);
+            var max = db.Invoices.Max(x => (decimal?)x.Invoice_max_number) ?? 0;
             if (number > max)
             {
                 return number;
@@ -368,7 +368,7 @@ namespace eSalesPro.Services
                 var invoiceID = AppConstant.invoice_format + ID;
                 var quoteID = AppConstant.quote_format + ID;
                 var itemSaleID = AppConstant.item_sale_format + ID;
-                var report = db.Invoices.Where(x => x.Invoice_Number == invoiceID || x.Quote_Number == quoteID || x.Item_Sale_Number == itemSaleID && x.Is_Active == 1).ToList();
+                var report = db.Invoices.Where(x => (x.Invoice_Number == invoiceID || x.Quote_Number == quoteID || x.Item_Sale_Number == itemSaleID) && x.Is_Active == 1).ToList();
                 return report;
             }
             catch (DbEntityValidationException ex)

@@ -77,7 +77,7 @@ namespace eSalesPro.Services
         public bool checkPurchaseNumber(string number, decimal purchase)
         {
             List<Purchase_Order> orders = db.Purchase_Order.Where(x => x.Purchase_Number == number && x.is_Active == 1).ToList();
-            decimal max_id = db.Purchase_Order.Max(x => x.Purchase_Number_Max);
+            decimal max_id = db.Purchase_Order.Max(x => (decimal?)x.Purchase_Number_Max) ?? 0;
             if (orders.Count > 0)
             {
                 return false;

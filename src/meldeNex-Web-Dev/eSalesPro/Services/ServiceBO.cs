@@ -17,7 +17,8 @@ namespace eSalesPro.Services
 
         public void save()
         {
-            db.SaveChanges();
+            company.save();
+            supplier.save();
         }
 
     }
