@@ -8,7 +8,6 @@ namespace eSalesPro.Services
         public SupplierServices supplier { get; set; }
         public UserServices user { get; set; }
         public LoginServices login { get; set; }
-        eSalesPro.Models.Database1Entities db = new eSalesPro.Models.Database1Entities();
         public ServiceBO()
         {
             company = new CompanyServices();
