@@ -19,14 +19,14 @@ namespace eSalesPro.Controllers
     public class ProductController : Controller
     {
         ProductServices productServices = new ProductServices();
-        SupplierServices supplierBo = new SupplierServices();
-        CompanyServices companyBo = new CompanyServices();
+        SupplierServices supplier_service = new SupplierServices();
+        CompanyServices company_service = new CompanyServices();
         ConfigServices config_service = new ConfigServices();
 
 
         public ActionResult List()
         {
-            ViewBag.Suppliers = supplierBo.listOfAllSupplier();
+            ViewBag.Suppliers = supplier_service.listOfAllSupplier();
 
             ViewBag.Categories = productServices.listOfCategories();
             ViewBag.Warehouses = productServices.listOfWarehouses();
@@ -146,7 +146,7 @@ namespace eSalesPro.Controllers
         public ActionResult Edit(int id)
         {
             Product p = productServices.find(id);
-            ViewBag.Suppliers = supplierBo.listOfAllSupplier();
+            ViewBag.Suppliers = supplier_service.listOfAllSupplier();
             ViewBag.Categories = productServices.listOfCategories();
             ViewBag.Warehouses = productServices.listOfWarehouses();
             ViewBag.P_W_lists = productServices.list_product_warehouse_by_pId(id);
@@ -441,7 +441,7 @@ namespace eSalesPro.Controllers
 
         public ActionResult New_Purchase_Order()
         {
-            ViewBag.Supplier = supplierBo.listOfAllSupplier();
+            ViewBag.Supplier = supplier_service.listOfAllSupplier();
             return View();
         }
 

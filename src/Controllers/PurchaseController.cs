@@ -525,13 +525,13 @@ namespace eSalesPro.Controllers
             supplier_services.save();
             purchase_service.save();
 
-            int temp = 1;
+            int loopCounter = 1;
             foreach (PO_Sale_Invoice old_p in purchase_order_edit.PO_Sale_Invoice)
             {
 
                 if (po_status_id_hidden == 3)
                 {
-                    old_p.Purchase_Order_Product.Quantity_Received = AppUtils.strToDecimal(collection["invoice_receieved_quantity" + temp]);
+                    old_p.Purchase_Order_Product.Quantity_Received = AppUtils.strToDecimal(collection["invoice_receieved_quantity" + loopCounter]);
 
                     purchase_order_edit.Received_Sub_Total = AppUtils.strToDecimal(collection["received_sub_total_hidden"]);
                     purchase_order_edit.Received_Total_VAT = AppUtils.strToDecimal(collection["received_vat_hidden"]);
@@ -540,7 +540,7 @@ namespace eSalesPro.Controllers
 
                 }
                 purchase_service.save();
-                temp++;
+                loopCounter++;
             
             }
 
@@ -633,7 +633,7 @@ namespace eSalesPro.Controllers
         {
             Purchase_Order purchase = purchase_service.find_purchase_order(id);
 
-            purchase_service.find_PO_Sale_Invoice_by_PO(id);
+            purchase_service.deactivate_PO_Sale_Invoice_by_PO(id);
 
             purchase.is_Active = AppConstants.AppConstant.zeroValue;
 

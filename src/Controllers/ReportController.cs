@@ -214,7 +214,7 @@ namespace eSalesPro.Controllers
         }
         public ActionResult DataReportBySKUDropdown(int id)
         {
-            var x = service.hhh();
+            var x = service.soldProducts();
             return PartialView("Data_Report_Sku_Report", x);
         }
         public ActionResult DataReportBySKU(string str)

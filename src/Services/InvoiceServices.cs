@@ -488,7 +488,7 @@ namespace eSalesPro.Services
         }
         
         //function to reset all the customer invoice status by cutomer id
-        public void invoice_by_customer(int id, int method_id)
+        public void pay_invoices_by_customer(int id, int method_id)
         {
             //find all the invoices by the customer
             var invoices = db.Invoices.Where(x => x.Customer_ID == id && x.Is_Active == 1).ToList();
@@ -508,7 +508,7 @@ namespace eSalesPro.Services
                         //calvulate the amount from net
                         //otherwise set the paid amount to the net amount
                                     var amount = 00.0m;
-                                    var gross_amount = 00.00m;
+                                    var net_amount = 00.00m;
                                     var vat_amount = 00.00m;
                                     if (paid_amount != 00.00m)
                                         {
@@ -532,8 +532,8 @@ namespace eSalesPro.Services
 
                         //set net amount for transaction history
                         //set vat for transaction history
-                            gross_amount = Math.Round(amount / 1.2m, 3);
-                            vat_amount = Math.Round((amount - gross_amount), 3);
+                            net_amount = Math.Round(amount / 1.2m, 3);
+                            vat_amount = Math.Round((amount - net_amount), 3);
 
                             Sale_Transaction_History item = new Sale_Transaction_History();
                                         item.Created_at = AppUtils.getCurrentTime();
@@ -545,7 +545,7 @@ namespace eSalesPro.Services
                                         item.Gross = amount;
                                         item.Invoice_Number = inv.Invoice_Number;
                             //save in transaction history
-                            item.Net_Amount = gross_amount;
+                            item.Net_Amount = net_amount;
                                         item.Payment_Type = type;
                                         item.Status = "Paid";
                             item.Vat = vat_amount;

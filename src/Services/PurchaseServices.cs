@@ -112,7 +112,7 @@ namespace eSalesPro.Services
                 return null;
             }
         }
-        public void find_PO_Sale_Invoice_by_PO(int id)
+        public void deactivate_PO_Sale_Invoice_by_PO(int id)
         {
             List<PO_Sale_Invoice> PO_Sale = db.PO_Sale_Invoice.Where(x => x.Purchase_Order_Invoice_ID == id).ToList();
             foreach (var obj in PO_Sale) // Loop through List with foreach

@@ -22,10 +22,10 @@ namespace eSalesPro.Services
         {
             return db.Sale_Invoice.Find(id);
         }
-        public void find_saleinvoice_by_invoice(int id)
+        public void deactivate_saleinvoice_by_invoice(int id)
         {
-            List<Sale_Invoice> Invoice = db.Sale_Invoice.Where(x => x.Invoice_ID == id).ToList();
-            foreach (var obj in Invoice) // Loop through List with foreach
+            List<Sale_Invoice> sale_invoices = db.Sale_Invoice.Where(x => x.Invoice_ID == id).ToList();
+            foreach (var obj in sale_invoices) // Loop through List with foreach
             {
                 obj.Is_Active = AppConstants.AppConstant.zeroValue;
                 obj.Sale.Is_Active = AppConstants.AppConstant.zeroValue;

@@ -56,17 +56,17 @@ namespace eSalesPro.Services
         }
         public Serial_Number_Table find_serial_number_by_serial_number(string serial)
         {
-            Serial_Number_Table list;
+            Serial_Number_Table serial_number;
             try
             {
-                list = db.Serial_Number_Table.FirstOrDefault(x => x.Serial_Number == serial);
+                serial_number = db.Serial_Number_Table.FirstOrDefault(x => x.Serial_Number == serial);
             }
             catch (Exception ex)
             {
-                list = null;
+                serial_number = null;
             }
 
-            return list;
+            return serial_number;
         }
         public void addSerialNumberPurchase(Serial_Number_Purchase_Table obj)
         {
@@ -78,17 +78,17 @@ namespace eSalesPro.Services
         }
         public Serial_Number_Purchase_Table find_serial_number_purchase_by_serial_number(string serial)
         {
-            Serial_Number_Purchase_Table list;
+            Serial_Number_Purchase_Table serial_number;
             try
             {
-                list = db.Serial_Number_Purchase_Table.FirstOrDefault(x => x.Serial_Number == serial);
+                serial_number = db.Serial_Number_Purchase_Table.FirstOrDefault(x => x.Serial_Number == serial);
             }
             catch (Exception ex)
             {
-                list = null;
+                serial_number = null;
             }
 
-            return list;
+            return serial_number;
         }
         public void addQuantity(Quantity obj)
         {

@@ -54,7 +54,7 @@ namespace eSalesPro.Utils
             return false;
         }
 
-        public static bool isNullObject(object obj)
+        public static bool isNotNullObject(object obj)
         {
             if (obj == null)
             {

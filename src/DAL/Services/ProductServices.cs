@@ -85,18 +85,18 @@ namespace eSalesPro.Services
             
          }
 
-         public bool serial_number_exist(string user)
+         public bool serial_number_exist(string serial)
          {
-             List<Serial_Number_Table> serial = db.Serial_Number_Table.Where(x => x.Serial_Number == user).ToList();
-             if (serial.Count > 0)
+             List<Serial_Number_Table> serials = db.Serial_Number_Table.Where(x => x.Serial_Number == serial).ToList();
+             if (serials.Count > 0)
                  return true;
              else
                  return false;
          }
-         public bool serial_number_exist_PO(string user)
+         public bool serial_number_exist_PO(string serial)
          {
-             List<Serial_Number_Purchase_Table> serial = db.Serial_Number_Purchase_Table.Where(x => x.Serial_Number == user).ToList();
-             if (serial.Count > 0)
+             List<Serial_Number_Purchase_Table> serials = db.Serial_Number_Purchase_Table.Where(x => x.Serial_Number == serial).ToList();
+             if (serials.Count > 0)
                  return true;
              else
                  return false;

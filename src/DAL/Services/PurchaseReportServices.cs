@@ -137,7 +137,7 @@ namespace eSalesPro.Services
         }
 
 
-        public IEnumerable<Product> hhh()
+        public IEnumerable<Product> soldProducts()
         {
             List<Product> list = new List<Product>();
             List<Sale_Invoice> obj = new List<Sale_Invoice>();
