@@ -477,25 +477,19 @@ namespace eSalesPro.Controllers
         public bool QuantityCheck(double quantity, int productId)
         {
 
-            bool x = productServices.checkQuantityAvailabe(quantity, productId);
-
-            return x;
+            return productServices.checkQuantityAvailabe(quantity, productId);
         }
 
         public bool Check_Serial_Number(string SR_Value)
         {
 
-            bool x = productServices.serial_number_exist(SR_Value);
-
-            return x;
+            return productServices.serial_number_exist(SR_Value);
         }
 
         public bool Check_Serial_Number_PO(string SR_Value)
         {
 
-            bool x = productServices.serial_number_exist_PO(SR_Value);
-
-            return x;
+            return productServices.serial_number_exist_PO(SR_Value);
         }
 
         public PartialViewResult AddNewRow(int counter, int serialkisser, int doc_type, int exclude_vat)

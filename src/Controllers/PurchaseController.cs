@@ -90,7 +90,7 @@ namespace eSalesPro.Controllers
                 if (file != null)
                 {
                     BinaryReader b = new BinaryReader(file.InputStream);
-                    imageData = b.ReadBytes((Int32)file.ContentLength);
+                    imageData = b.ReadBytes(file.ContentLength);
                 }
 
                 int po_status_id_hidden = AppUtils.strToInt(collection["po_status_id"]);
@@ -400,7 +400,7 @@ namespace eSalesPro.Controllers
             if (file != null)
             {
                 BinaryReader b = new BinaryReader(file.InputStream);
-                imageData = b.ReadBytes((Int32)file.ContentLength);
+                imageData = b.ReadBytes(file.ContentLength);
             }
 
             int po_status_id_hidden = AppUtils.strToInt(collection["po_status_id"]);
@@ -414,9 +414,7 @@ namespace eSalesPro.Controllers
             Supplier supplier_temp = supplier_services.find(purchase_order_edit.Supplier_Id);
 
             int draftTemp = purchase_order_edit.Draft;
-            decimal orderTotalTemp = purchase_order_edit.Total;
             decimal left_amount_temp = purchase_order_edit.Amount_Left;
-            decimal amount_paid_temp = purchase_order_edit.Amount_Paid;
 
            
 
@@ -556,9 +554,7 @@ namespace eSalesPro.Controllers
         {
             decimal Temp_no = AppUtils.strToDecimal(purchase);
             string Temp_string_no = AppConstants.AppConstant.purchase_order_format + purchase;
-            bool known_or_not = purchase_service.checkPurchaseNumber(Temp_string_no, Temp_no);
-
-            return known_or_not;
+            return purchase_service.checkPurchaseNumber(Temp_string_no, Temp_no);
         }
 
         public PartialViewResult AddNewRowPurchases(int counter, int serialkisser)
@@ -600,7 +596,6 @@ namespace eSalesPro.Controllers
 
 
 
-            int cnt = products.Count();
 
 
             return PartialView("Code_wise_Product_Purchases", products);

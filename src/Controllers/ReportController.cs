@@ -147,15 +147,13 @@ namespace eSalesPro.Controllers
         }
         public ActionResult purchaseReportByPayPriority(int id)
         {
-            var lst = new List<Purchase_Order>();
-            lst = service.poByPayPriority(id);
+            var lst = service.poByPayPriority(id);
 
             return PartialView("PurchaseReportPartial", lst);
         }
         public ActionResult purchaseReportByPayStatus(int id)
         {
-            var lst = new List<Purchase_Order>();
-            lst = service.poByPayStatus(id);
+            var lst = service.poByPayStatus(id);
 
             return PartialView("PurchaseReportPartial", lst);
         }
@@ -168,8 +166,7 @@ namespace eSalesPro.Controllers
         }
         public ActionResult purchaseReportByDate(string fromDate, string toDAte)
         {
-            var lst = new List<Purchase_Order>();
-            lst = service.poByDate(fromDate, toDAte);
+            var lst = service.poByDate(fromDate, toDAte);
             return PartialView("PurchaseReportPartial", lst);
         }
 

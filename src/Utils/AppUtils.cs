@@ -41,9 +41,7 @@ namespace eSalesPro.Utils
         }
         public static String intTostr(int value)
         {
-            String str = "";
-            str = value.ToString();
-            return str;
+            return value.ToString();
         }
         public static bool isNullorEmpty(string str)
         {
@@ -65,8 +63,7 @@ namespace eSalesPro.Utils
 
         public static DateTime getCurrentUtcTime()
         {
-            DateTime dateTime = DateTime.UtcNow;
-            return dateTime;
+            return DateTime.UtcNow;
         }
         public static DateTime getCurrentTime()
         {
@@ -74,9 +71,7 @@ namespace eSalesPro.Utils
         }
         public static DateTime getDateWithoutTime()
         {
-            DateTime dateTimeNow = DateTime.Now;
-            DateTime dateClean = dateTimeNow.Date;
-            return dateClean;
+            return DateTime.Now.Date;
         }
     }
 }

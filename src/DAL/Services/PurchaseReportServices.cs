@@ -76,8 +76,7 @@ namespace eSalesPro.Services
             DateTime date = AppUtils.getCurrentTime();
             DateTime last_month = date.AddMonths(-1);
             List<Customer> list = new List<Customer>();
-            List<Invoice> invoices = new List<Invoice>();
-            invoices = db.Invoices.Where((x => x.Created_at<=date && x.Created_at>=last_month && x.Is_Active == 1)).ToList();
+            List<Invoice> invoices = db.Invoices.Where((x => x.Created_at<=date && x.Created_at>=last_month && x.Is_Active == 1)).ToList();
             foreach (Invoice inv in invoices)
             {
                 list.Add(inv.Customer);
@@ -140,8 +139,7 @@ namespace eSalesPro.Services
         public IEnumerable<Product> soldProducts()
         {
             List<Product> list = new List<Product>();
-            List<Sale_Invoice> obj = new List<Sale_Invoice>();
-            obj = db.Sale_Invoice.Where((x => x.Is_Active == 1 && x.Draft == 0)).ToList();
+            List<Sale_Invoice> obj = db.Sale_Invoice.Where((x => x.Is_Active == 1 && x.Draft == 0)).ToList();
             foreach (Sale_Invoice i in obj)
             {
                 list.Add(i.Sale.Product);
