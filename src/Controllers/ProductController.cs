@@ -401,7 +401,7 @@ namespace eSalesPro.Controllers
         [HttpGet]
         public ActionResult Delete_Warehouse(int id) {
             Warehouse wh = productServices.findWarehouse(id);
-            wh.Is_active = 0;
+            wh.Is_active = AppConstant.zeroValue;
             wh.Update_at = AppUtils.getCurrentTime();
             productServices.save();
 

@@ -209,7 +209,7 @@ namespace eSalesPro.Controllers
                     product_oder.is_Active = AppConstant.Active;
                     product_oder.Created_at = AppUtils.getCurrentTime();
                     product_oder.Updated_at = product_oder.Created_at;
-                    if (po_status_id_hidden == 1 || po_status_id_hidden==2)
+                    if (po_status_id_hidden == AppConstant.PO_Status_Unsent || po_status_id_hidden==2)
                     {
                         product_oder.Quantity_Received = 0;
                         purchase_order.Received_Sub_Total = 0;
@@ -290,7 +290,7 @@ namespace eSalesPro.Controllers
                     decimal credit_amount = 0;
                     DateTime customDate = purchase_order.Created_at;
                   
-                    if ( (purchase_order.Payment_Status_Id != 1 ))
+                    if ( (purchase_order.Payment_Status_Id != AppConstant.Payment_Status_Paid ))
                     {
                         if (purchase_order.Payment_Piriority_Id == 2)
                         {
@@ -475,7 +475,7 @@ namespace eSalesPro.Controllers
                 supplier_temp.Credit_Limit = supplier_temp.Credit_Limit - left_amount;
                 supplier_temp.Credit =   supplier_temp.Balance;
             }
-            else if (purchase_order_edit.Payment_Status_Id == 1 && draftTemp == 0)
+            else if (purchase_order_edit.Payment_Status_Id == AppConstant.Payment_Status_Paid && draftTemp == 0)
             {
                 supplier_temp.Balance = supplier_temp.Balance - left_amount_temp;
                 supplier_temp.Credit_Limit = supplier_temp.Credit_Limit + left_amount_temp;
@@ -483,7 +483,7 @@ namespace eSalesPro.Controllers
 
             
             DateTime customDate = purchase_order_edit.Created_at;
-            if ((purchase_order_edit.Payment_Status_Id != 1))
+            if ((purchase_order_edit.Payment_Status_Id != AppConstant.Payment_Status_Paid))
             {
                 if (purchase_order_edit.Payment_Piriority_Id == 2)
                 {
@@ -572,7 +572,7 @@ namespace eSalesPro.Controllers
             Supplier supplier = supplier_services.find(supplierId);
 
             ViewBag.ID = counter;
-            List<Product> products = supplier.Products.Where(x => x.Is_Active == 1).ToList();
+            List<Product> products = supplier.Products.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return PartialView("Code_wise_Product_Purchases", products);
 
         }

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
@@ -28,7 +29,7 @@ namespace eSalesPro.Services
        
         public List<Account> listOfAllAccount()
         {
-            var AccList = db.Accounts.Where(x => x.Is_Active == 1).ToList();
+            var AccList = db.Accounts.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return AccList;
         }
     }

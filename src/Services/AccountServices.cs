@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -28,7 +29,7 @@ namespace eSalesPro.Services
 
         public List<Account> listOfAllAccount()
         {
-            List<Account> accounts = db.Accounts.Where(x => x.Is_Active == 1).ToList();
+            List<Account> accounts = db.Accounts.Where(x => x.Is_Active == AppConstant.Active).ToList();
 
             return accounts;
         }

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -28,7 +29,7 @@ namespace eSalesPro.Services
 
         public List<Bank> listOfAllBank()
         {
-            List<Bank> banks = db.Banks.Where(x => x.Is_Active == 1).ToList();
+            List<Bank> banks = db.Banks.Where(x => x.Is_Active == AppConstant.Active).ToList();
 
             return banks;
         }

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
@@ -28,7 +29,7 @@ namespace eSalesPro.Services
 
         public List<Company> listOfAllCompanies()
         {
-            var companyList = db.Companies.Where(x => x.Is_Active == 1).ToList();
+            var companyList = db.Companies.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return companyList;
         }
     }

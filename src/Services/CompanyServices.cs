@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -26,7 +27,7 @@ namespace eSalesPro.Services
 
        public List<Company> listOfAllCompanies()
        {
-           var companies = db.Companies.Where(x => x.Is_Active==1).ToList();
+           var companies = db.Companies.Where(x => x.Is_Active== AppConstant.Active).ToList();
            return companies;
        }
 

@@ -19,7 +19,7 @@ namespace eSalesPro.Services
         public List<Invoice> listOfInvoices()
         {
             return db.Invoices
-                .Where(x => x.Is_Active == 1 && x.Draft == 0)
+                .Where(x => x.Is_Active == AppConstant.Active && x.Draft == 0)
                 .ToList();
         }
 
@@ -27,7 +27,7 @@ namespace eSalesPro.Services
         public List<Invoice> listOfInvoicesbyDraft()
         {
             return db.Invoices
-                .Where(x => x.Is_Active == 1 && x.Draft == 1)
+                .Where(x => x.Is_Active == AppConstant.Active && x.Draft == 1)
                 .ToList();
         }
         
@@ -113,7 +113,7 @@ namespace eSalesPro.Services
         public List<Sale_Transaction_History> find_invoice_then_list_history(int id)
         {
             var history = db.Sale_Transaction_History.OrderByDescending(x => x.Id)
-                .Where(x => x.Invoice_Id == id && x.is_Active == 1).ToList();
+                .Where(x => x.Invoice_Id == id && x.is_Active == AppConstant.Active).ToList();
             return history;
         }
 
@@ -121,7 +121,7 @@ namespace eSalesPro.Services
         public bool checkInoviceNumber(string number, decimal invoice)
         {
             var inv = db.Invoices
-                .Where(x => x.Invoice_Number == number && x.Is_Active == 1).ToList();
+                .Where(x => x.Invoice_Number == number && x.Is_Active == AppConstant.Active).ToList();
             var max = db.Invoices.Max(x => (decimal?)x.Invoice_max_number) ?? 0;
             if (inv.Count > 0)
             {
@@ -177,7 +177,7 @@ namespace eSalesPro.Services
         {
             var response = "True";
             var inv = db.Invoice_Document
-                .Where(x => x.Id == invoice && x.is_Active == 0)
+                .Where(x => x.Id == invoice && x.is_Active == AppConstant.zeroValue)
                 .ToList();
             var count = inv.Count();
             var max_id = db.Invoice_Document.Max(x => (int?)x.Id) ?? 0;
@@ -202,7 +202,7 @@ namespace eSalesPro.Services
         {
             var response = "True";
             var inv = db.Quote_Document
-                .Where(x => x.Id == invoice && x.is_Active == 0)
+                .Where(x => x.Id == invoice && x.is_Active == AppConstant.zeroValue)
                 .ToList();
             var count = inv.Count();
             var max_id = db.Quote_Document.Max(x => (int?)x.Id) ?? 0;
@@ -227,7 +227,7 @@ namespace eSalesPro.Services
         {
             var response = "True";
             var inv = db.Item_Sale_Document
-                .Where(x => x.Id == invoice && x.is_Active == 0)
+                .Where(x => x.Id == invoice && x.is_Active == AppConstant.zeroValue)
                 .ToList();
             var count = inv.Count();
             var max_id = db.Item_Sale_Document.Max(x => (int?)x.Id) ?? 0;
@@ -252,7 +252,7 @@ namespace eSalesPro.Services
         public bool check_Item_Sale_Number(string number, decimal invoice)
         {
             var inv = db.Invoices
-                .Where(x => x.Item_Sale_Number == number && x.Is_Active == 1).ToList();
+                .Where(x => x.Item_Sale_Number == number && x.Is_Active == AppConstant.Active).ToList();
             var max = db.Item_Sale_Document.Max(x => (decimal?)x.Item_Sale_Max_Number) ?? 0;
             if (inv.Count > 0)
             {
@@ -353,7 +353,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.User.username == username && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.User.username == username && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -368,7 +368,7 @@ namespace eSalesPro.Services
                 var invoiceID = AppConstant.invoice_format + ID;
                 var quoteID = AppConstant.quote_format + ID;
                 var itemSaleID = AppConstant.item_sale_format + ID;
-                var report = db.Invoices.Where(x => (x.Invoice_Number == invoiceID || x.Quote_Number == quoteID || x.Item_Sale_Number == itemSaleID) && x.Is_Active == 1).ToList();
+                var report = db.Invoices.Where(x => (x.Invoice_Number == invoiceID || x.Quote_Number == quoteID || x.Item_Sale_Number == itemSaleID) && x.Is_Active == AppConstant.Active).ToList();
                 return report;
             }
             catch (DbEntityValidationException ex)
@@ -394,9 +394,9 @@ namespace eSalesPro.Services
             {
                 if (docTypeID == -1)
                 {
-                    return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Draft == 0 && x.Is_Active == 1).ToList();
+                    return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
                 }
-                return db.Invoices.Where(x => x.Document_Type.Id == docTypeID && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Invoices.Where(x => x.Document_Type.Id == docTypeID && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -411,9 +411,9 @@ namespace eSalesPro.Services
             {
                 if (payTypeID == -1)
                 {
-                    return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Draft == 0 && x.Is_Active == 1).ToList();
+                    return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
                 }
-                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Pay_Status_ID == payTypeID && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Pay_Status_ID == payTypeID && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -425,7 +425,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -437,7 +437,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Customer_ID == id && x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => x.Customer_ID == id && x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -450,7 +450,7 @@ namespace eSalesPro.Services
             var from = to.AddDays(-1);
             try
             {
-                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => (x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == 1) || (x.Updated_at >= from && x.Updated_at <= to && x.Is_Active == 1)).ToList();
+                return db.Invoices.OrderByDescending(x => x.Created_at).Where(x => (x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == AppConstant.Active) || (x.Updated_at >= from && x.Updated_at <= to && x.Is_Active == AppConstant.Active)).ToList();
             }
             catch (Exception)
             {
@@ -463,7 +463,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                var invoices = db.Invoices.Where(x => x.Customer_ID == id && x.Is_Active == 1).ToList();
+                var invoices = db.Invoices.Where(x => x.Customer_ID == id && x.Is_Active == AppConstant.Active).ToList();
                 return invoices;
             }
             catch (Exception)
@@ -477,7 +477,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                var sale = db.Sale_Invoice.Where(x => x.Sale.Customer_ID == id && x.Sale.Is_Active == 1)
+                var sale = db.Sale_Invoice.Where(x => x.Sale.Customer_ID == id && x.Sale.Is_Active == AppConstant.Active)
                     .ToList();
                 return sale;
             }
@@ -491,7 +491,7 @@ namespace eSalesPro.Services
         public void pay_invoices_by_customer(int id, int method_id)
         {
             //find all the invoices by the customer
-            var invoices = db.Invoices.Where(x => x.Customer_ID == id && x.Is_Active == 1).ToList();
+            var invoices = db.Invoices.Where(x => x.Customer_ID == id && x.Is_Active == AppConstant.Active).ToList();
             //get the payment type name
             var type = payment_method_id_to_name(method_id);
             //loop all the invoices and set them to paid 
@@ -561,7 +561,7 @@ namespace eSalesPro.Services
         {
             try
             {
-                return db.Sale_Invoice.Where(x => x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Sale_Invoice.Where(x => x.Created_at >= from && x.Created_at <= to && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -576,7 +576,7 @@ namespace eSalesPro.Services
             try
             {
                 var report_list = db.Sale_Invoice
-                .Where(x => x.Sale.Product.Custom_Label_ == sku_code && x.Draft == 0 && x.Is_Active == 1)
+                .Where(x => x.Sale.Product.Custom_Label_ == sku_code && x.Draft == 0 && x.Is_Active == AppConstant.Active)
                 .ToList();
                 return report_list;
             }
@@ -593,7 +593,7 @@ namespace eSalesPro.Services
             try
             {
                 var report_list = db.Sale_Invoice
-                .Where(x => x.Sale.Customer.Name == customer && x.Draft == 0 && x.Is_Active == 1)
+                .Where(x => x.Sale.Customer.Name == customer && x.Draft == 0 && x.Is_Active == AppConstant.Active)
                 .ToList();
                 return report_list;
             }
@@ -609,13 +609,13 @@ namespace eSalesPro.Services
             {
                 if (docTypeID == -1)
                 {
-                    return db.Sale_Invoice.Where(x => x.Draft == 0 && x.Is_Active == 1).ToList();
+                    return db.Sale_Invoice.Where(x => x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
                 }
                 if (docTypeID == -2)
                 {
                     return null;
                 }
-                return db.Sale_Invoice.Where(x => x.Invoice.Doc_Type_ID == docTypeID && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Sale_Invoice.Where(x => x.Invoice.Doc_Type_ID == docTypeID && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -630,13 +630,13 @@ namespace eSalesPro.Services
             {
                 if (payTypeID == -1)
                 {
-                    return db.Sale_Invoice.Where(x => x.Draft == 0 && x.Is_Active == 1).ToList();
+                    return db.Sale_Invoice.Where(x => x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
                 }
                 if (payTypeID == -2)
                 {
                     return null;
                 }
-                return db.Sale_Invoice.Where(x => x.Invoice.Pay_Status_ID == payTypeID && x.Draft == 0 && x.Is_Active == 1).ToList();
+                return db.Sale_Invoice.Where(x => x.Invoice.Pay_Status_ID == payTypeID && x.Draft == 0 && x.Is_Active == AppConstant.Active).ToList();
             }
             catch (Exception)
             {
@@ -654,7 +654,7 @@ namespace eSalesPro.Services
                 if (order_id == -1)
                 {
                     return db.Sale_Invoice
-                        .Where(x => x.Draft == 0 && x.Is_Active == 1)
+                        .Where(x => x.Draft == 0 && x.Is_Active == AppConstant.Active)
                         .ToList();
                 }
                 if (order_id == -2)
@@ -662,7 +662,7 @@ namespace eSalesPro.Services
                     return null;
                 }
                 return db.Sale_Invoice
-                    .Where(x => x.Invoice.Pay_Status_ID == order_id && x.Draft == 0 && x.Is_Active == 1)
+                    .Where(x => x.Invoice.Pay_Status_ID == order_id && x.Draft == 0 && x.Is_Active == AppConstant.Active)
                     .ToList();
 
             }

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using eSalesPro.Utils;
 using System;
 using System.Collections.Generic;
@@ -14,22 +15,22 @@ namespace eSalesPro.Services
 
         public List<Purchase_Order> listOfPurchaseOrder()
         {
-            List<Purchase_Order> purchase = db.Purchase_Order.Where(x => x.is_Active == 1 && x.Draft == 0).ToList();
+            List<Purchase_Order> purchase = db.Purchase_Order.Where(x => x.is_Active == AppConstant.Active && x.Draft == 0).ToList();
             return purchase;
         }
         public List<Purchase_Order> listOfPurchaseOrderbyDraft()
         {
-            List<Purchase_Order> purchase = db.Purchase_Order.Where(x => x.is_Active == 1 && x.Draft == 1).ToList();
+            List<Purchase_Order> purchase = db.Purchase_Order.Where(x => x.is_Active == AppConstant.Active && x.Draft == 1).ToList();
             return purchase;
         }
         public List<Purchase_Order_Status> listOfPurchaseOrderStatus()
         {
-            List<Purchase_Order_Status> purchase_status = db.Purchase_Order_Status.Where(x => x.is_Active == 1).ToList();
+            List<Purchase_Order_Status> purchase_status = db.Purchase_Order_Status.Where(x => x.is_Active == AppConstant.Active).ToList();
             return purchase_status;
         }
         public List<Payment_Priority> listOfPaymentPiriority()
         {
-            List<Payment_Priority> payment = db.Payment_Priority.Where(x => x.is_Active == 1).ToList();
+            List<Payment_Priority> payment = db.Payment_Priority.Where(x => x.is_Active == AppConstant.Active).ToList();
             return payment;
         }
         public List<Purchase_Order> PurchaseReportByTodayAndPreviousDay()
@@ -40,8 +41,8 @@ namespace eSalesPro.Services
             {
                 List<Purchase_Order> store = db.Purchase_Order.OrderByDescending(x => x.Created_at).Where
                    (
-                     x => x.Created_at >= previous_date && x.Created_at <= date && x.Draft == 0 && x.is_Active == 1
-                     || x.Updated_at >= previous_date && x.Updated_at <= date && x.is_Active == 1
+                     x => x.Created_at >= previous_date && x.Created_at <= date && x.Draft == 0 && x.is_Active == AppConstant.Active
+                     || x.Updated_at >= previous_date && x.Updated_at <= date && x.is_Active == AppConstant.Active
                    ).ToList();
                 return store;
             }
@@ -76,7 +77,7 @@ namespace eSalesPro.Services
         }
         public bool checkPurchaseNumber(string number, decimal purchase)
         {
-            List<Purchase_Order> orders = db.Purchase_Order.Where(x => x.Purchase_Number == number && x.is_Active == 1).ToList();
+            List<Purchase_Order> orders = db.Purchase_Order.Where(x => x.Purchase_Number == number && x.is_Active == AppConstant.Active).ToList();
             decimal max_id = db.Purchase_Order.Max(x => (decimal?)x.Purchase_Number_Max) ?? 0;
             if (orders.Count > 0)
             {

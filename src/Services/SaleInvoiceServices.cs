@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -11,7 +12,7 @@ namespace eSalesPro.Services
         Database1Entities db = new Database1Entities();
         public List<Sale_Invoice> listOfInvoices()
         {
-            List<Sale_Invoice> sale_invoice = db.Sale_Invoice.Where(x => x.Is_Active == 1).ToList();
+            List<Sale_Invoice> sale_invoice = db.Sale_Invoice.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return sale_invoice;
         }
         public void add_sale_invoice(Sale_Invoice obj)

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -13,24 +14,24 @@ namespace eSalesPro.Services
         Database1Entities db = new Database1Entities();
         public List<Document_Type> listOfDocument_Type()
         {
-            List<Document_Type> document_Type = db.Document_Type.Where(x => x.Is_Active == 1).ToList();
+            List<Document_Type> document_Type = db.Document_Type.Where(x => x.Is_Active == AppConstant.Active).ToList();
 
             return document_Type;
         }
 
         public List<Payment_Methods> listOfPayment_Method()
         {
-            List<Payment_Methods> payment = db.Payment_Methods.Where(x => x.Id != AppConstants.AppConstant.payment_method_none_value && x.Is_Active == 1).ToList();
+            List<Payment_Methods> payment = db.Payment_Methods.Where(x => x.Id != AppConstants.AppConstant.payment_method_none_value && x.Is_Active == AppConstant.Active).ToList();
             return payment;
         }
         public List<Payment_Status> listOfPayment_Status()
         {
-            List<Payment_Status> status = db.Payment_Status.Where(x => x.Id != AppConstants.AppConstant.payment_status_none_value && x.Is_Active == 1).ToList();
+            List<Payment_Status> status = db.Payment_Status.Where(x => x.Id != AppConstants.AppConstant.payment_status_none_value && x.Is_Active == AppConstant.Active).ToList();
             return status;
         }
         public List<Payment_Status> listOfPayment_Status_Purchase()
         {
-            List<Payment_Status> status = db.Payment_Status.Where(x => x.Is_Active == 1 && (x.Id == 1 || x.Id == 2)).ToList();
+            List<Payment_Status> status = db.Payment_Status.Where(x => x.Is_Active == AppConstant.Active && (x.Id == AppConstant.Payment_Status_Paid || x.Id == 2)).ToList();
             return status;
         }
         public List<Sale> listOfInvoices()
@@ -96,7 +97,7 @@ namespace eSalesPro.Services
         }
         public List<Product> listOfProducts()
         {
-            List<Product> products = db.Products.Where(x => x.Is_Active == 1).ToList();
+            List<Product> products = db.Products.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return products;
         }
         public List<Product> listOfProductsCodeWise(string ch)
@@ -111,7 +112,7 @@ namespace eSalesPro.Services
         }
         public List<Warehouse> listOfWarehouses()
         {
-            List<Warehouse> warehouse = db.Warehouses.Where(x => x.Is_active == 1).ToList();
+            List<Warehouse> warehouse = db.Warehouses.Where(x => x.Is_active == AppConstant.Active).ToList();
             return warehouse;
         }
         public Product find(int id)

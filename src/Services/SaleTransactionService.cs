@@ -11,7 +11,7 @@ namespace eSalesPro.Services
         Database1Entities db = new Database1Entities();
         public List<Sale_Transaction_History> listOfTransactionHistory()
         {
-            List<Sale_Transaction_History> tran = db.Sale_Transaction_History.Where(x => x.is_Active == 1).ToList();
+            List<Sale_Transaction_History> tran = db.Sale_Transaction_History.Where(x => x.is_Active == AppConstant.Active).ToList();
             return tran;
         }
         public void addSaleTransaction(Sale_Transaction_History obj)

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -23,7 +24,7 @@ namespace eSalesPro.Services
         }
         public List<Supplier> listOfAllSupplier()
         {
-            List<Supplier> suppliers = db.Suppliers.Where(x => x.Is_Active == 1).ToList();
+            List<Supplier> suppliers = db.Suppliers.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return suppliers;
         }
     }

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -29,7 +30,7 @@ namespace eSalesPro.Services
        
         public List<User> listOfAllUser()
         {
-            var userList = db.Users.Where(x => x.Is_Active == 1).ToList();
+            var userList = db.Users.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return userList;
         }
 

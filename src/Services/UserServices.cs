@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,7 +40,7 @@ namespace eSalesPro.Services
             return false;
         }
         public List<User> listOfAllUser() {
-            List<User> users = db.Users.Where(x => x.Is_Active == 1).ToList();
+            List<User> users = db.Users.Where(x => x.Is_Active == AppConstant.Active).ToList();
             return users;
         }
         public List<User> listOfAllUserNoActive()

@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using eSalesPro.Utils;
 using System;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ namespace eSalesPro.Services
 
         public List<Product_Categories> listOfCategories()
         {
-            return db.Product_Categories.Where((x => x.Is_Active == 1)).ToList();
+            return db.Product_Categories.Where((x => x.Is_Active == AppConstant.Active)).ToList();
                
         }
 
@@ -29,17 +30,17 @@ namespace eSalesPro.Services
         
         public List<Product> listOfProducts()
         {
-            return db.Products.Where((x => x.Is_Active == 1)).ToList();
+            return db.Products.Where((x => x.Is_Active == AppConstant.Active)).ToList();
         }
 
         public List<Product> listOfProductsCodeWise(string ch)
         {
-            return db.Products.AsEnumerable().Where(x => (x.Custom_Label_.Contains(ch) || x.Custom_Label_.Contains(ch.ToUpper()) || x.Custom_Label_.Contains(ch.ToLower()) || x.Barcode.Contains(ch) || x.Barcode.Contains(ch.ToUpper()) || x.Barcode.Contains(ch.ToLower())) && x.Is_Active != 0).ToList();
+            return db.Products.AsEnumerable().Where(x => (x.Custom_Label_.Contains(ch) || x.Custom_Label_.Contains(ch.ToUpper()) || x.Custom_Label_.Contains(ch.ToLower()) || x.Barcode.Contains(ch) || x.Barcode.Contains(ch.ToUpper()) || x.Barcode.Contains(ch.ToLower())) && x.Is_Active != AppConstant.zeroValue).ToList();
         }
 
         public List<Product> listOfProductsCodeWisePurchases(string ch)
         {
-            return db.Products.AsEnumerable().Where(x => (x.Custom_Label_.Contains(ch) || x.Custom_Label_.Contains(ch.ToUpper()) || x.Custom_Label_.Contains(ch.ToLower()) || x.Barcode.Contains(ch) || x.Barcode.Contains(ch.ToUpper()) || x.Barcode.Contains(ch.ToLower())) && x.Is_Active != 0).ToList();
+            return db.Products.AsEnumerable().Where(x => (x.Custom_Label_.Contains(ch) || x.Custom_Label_.Contains(ch.ToUpper()) || x.Custom_Label_.Contains(ch.ToLower()) || x.Barcode.Contains(ch) || x.Barcode.Contains(ch.ToUpper()) || x.Barcode.Contains(ch.ToLower())) && x.Is_Active != AppConstant.zeroValue).ToList();
         }
 
         public void addProduct(Product obj)
@@ -49,7 +50,7 @@ namespace eSalesPro.Services
 
          public List<Warehouse> listOfWarehouses()
         {
-            return db.Warehouses.Where((x => x.Is_active == 1)).ToList();
+            return db.Warehouses.Where((x => x.Is_active == AppConstant.Active)).ToList();
         }
 
          public Product find(int id)

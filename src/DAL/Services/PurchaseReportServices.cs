@@ -1,4 +1,5 @@
 using eSalesPro.Models;
+using eSalesPro.AppConstants;
 using eSalesPro.Utils;
 using System;
 using System.Collections.Generic;
@@ -19,9 +20,9 @@ namespace eSalesPro.Services
             {
                 if (id == -1)
                 {
-                    return db.Purchase_Order.Where((x => x.is_Active == 1 && x.Draft == 0)).ToList();
+                    return db.Purchase_Order.Where((x => x.is_Active == AppConstant.Active && x.Draft == 0)).ToList();
                 }
-                return db.Purchase_Order.Where((x => x.Payment_Piriority_Id == id && x.is_Active == 1 && x.Draft == 0)).ToList();
+                return db.Purchase_Order.Where((x => x.Payment_Piriority_Id == id && x.is_Active == AppConstant.Active && x.Draft == 0)).ToList();
             }
             catch (Exception e)
             {
@@ -35,9 +36,9 @@ namespace eSalesPro.Services
             {
                 if (id == -1)
                 {
-                    return db.Purchase_Order.Where((x => x.is_Active == 1 && x.Draft == 0)).ToList();
+                    return db.Purchase_Order.Where((x => x.is_Active == AppConstant.Active && x.Draft == 0)).ToList();
                 }
-                return db.Purchase_Order.Where((x => x.Payment_Status_Id == id && x.is_Active == 1 && x.Draft == 0)).ToList();
+                return db.Purchase_Order.Where((x => x.Payment_Status_Id == id && x.is_Active == AppConstant.Active && x.Draft == 0)).ToList();
             }
             catch (Exception e)
             {
@@ -63,7 +64,7 @@ namespace eSalesPro.Services
             {
                 DateTime datefrom = AppUtils.strToDateTime(from);
                 DateTime dateto=AppUtils.strToDateTime(to);
-                return db.Purchase_Order.Where((x => x.Created_at >= datefrom && x.Created_at <= dateto && x.is_Active == 1 && x.Draft == 0)).ToList();
+                return db.Purchase_Order.Where((x => x.Created_at >= datefrom && x.Created_at <= dateto && x.is_Active == AppConstant.Active && x.Draft == 0)).ToList();
             }
             catch (Exception e)
             {
@@ -76,7 +77,7 @@ namespace eSalesPro.Services
             DateTime date = AppUtils.getCurrentTime();
             DateTime last_month = date.AddMonths(-1);
             List<Customer> list = new List<Customer>();
-            List<Invoice> invoices = db.Invoices.Where((x => x.Created_at<=date && x.Created_at>=last_month && x.Is_Active == 1)).ToList();
+            List<Invoice> invoices = db.Invoices.Where((x => x.Created_at<=date && x.Created_at>=last_month && x.Is_Active == AppConstant.Active)).ToList();
             foreach (Invoice inv in invoices)
             {
                 list.Add(inv.Customer);
@@ -93,19 +94,19 @@ namespace eSalesPro.Services
             List<Invoice> invoices = new List<Invoice>();
             if (doc != -1 && cust != -1)
             {
-                invoices = db.Invoices.Where((x => x.Doc_Type_ID == doc & x.Customer.Customer_Type_Id == cust && x.Created_at <= date && x.Is_Active == 1)).ToList();
+                invoices = db.Invoices.Where((x => x.Doc_Type_ID == doc & x.Customer.Customer_Type_Id == cust && x.Created_at <= date && x.Is_Active == AppConstant.Active)).ToList();
             }
             else if (doc == -1 && cust == -1)
             {
-                invoices = db.Invoices.Where((x => x.Is_Active == 1 && x.Created_at <= date)).ToList();
+                invoices = db.Invoices.Where((x => x.Is_Active == AppConstant.Active && x.Created_at <= date)).ToList();
             }
             else if (doc != -1 && cust == -1)
             {
-                invoices = db.Invoices.Where((x => x.Doc_Type_ID == doc && x.Is_Active == 1 && x.Created_at <= date)).ToList();
+                invoices = db.Invoices.Where((x => x.Doc_Type_ID == doc && x.Is_Active == AppConstant.Active && x.Created_at <= date)).ToList();
             }
             else if (doc == -1 && cust != -1)
             {
-                invoices = db.Invoices.Where((x => x.Customer.Customer_Type_Id == cust && x.Is_Active == 1 && x.Created_at <= date)).ToList();
+                invoices = db.Invoices.Where((x => x.Customer.Customer_Type_Id == cust && x.Is_Active == AppConstant.Active && x.Created_at <= date)).ToList();
             }
             foreach (Invoice inv in invoices)
             {
@@ -122,11 +123,11 @@ namespace eSalesPro.Services
             List<Invoice> invoices = new List<Invoice>();
             if(docType==-1)
             {
-                invoices=db.Invoices.Where((x => x.Is_Active == 1)).ToList();
+                invoices=db.Invoices.Where((x => x.Is_Active == AppConstant.Active)).ToList();
             }
             else
             {
-                invoices = db.Invoices.Where((x => x.Doc_Type_ID == docType && x.Is_Active == 1)).ToList();
+                invoices = db.Invoices.Where((x => x.Doc_Type_ID == docType && x.Is_Active == AppConstant.Active)).ToList();
             }
             foreach (Invoice inv in invoices)
             {
@@ -139,7 +140,7 @@ namespace eSalesPro.Services
         public IEnumerable<Product> soldProducts()
         {
             List<Product> list = new List<Product>();
-            List<Sale_Invoice> obj = db.Sale_Invoice.Where((x => x.Is_Active == 1 && x.Draft == 0)).ToList();
+            List<Sale_Invoice> obj = db.Sale_Invoice.Where((x => x.Is_Active == AppConstant.Active && x.Draft == 0)).ToList();
             foreach (Sale_Invoice i in obj)
             {
                 list.Add(i.Sale.Product);
@@ -154,11 +155,11 @@ namespace eSalesPro.Services
             List<Invoice> invoices = new List<Invoice>();
             if (customerTypeId == -1)
             {
-                invoices = db.Invoices.Where((x => x.Is_Active == 1)).ToList();
+                invoices = db.Invoices.Where((x => x.Is_Active == AppConstant.Active)).ToList();
             }
             else
             {
-                invoices = db.Invoices.Where((x => x.Customer.Customer_Type_Id == customerTypeId && x.Is_Active == 1)).ToList();
+                invoices = db.Invoices.Where((x => x.Customer.Customer_Type_Id == customerTypeId && x.Is_Active == AppConstant.Active)).ToList();
             }
             foreach (Invoice inv in invoices)
             {
