@@ -121,7 +121,6 @@ namespace eSalesPro.Services
                 obj.is_Active = AppConstants.AppConstant.zeroValue;
                 obj.Purchase_Order_Product.is_Active = AppConstants.AppConstant.zeroValue;
                 db.SaveChanges();
-                db.SaveChanges();
             }
         }
         public void save()

@@ -31,7 +31,6 @@ namespace eSalesPro.Services
                 obj.Is_Active = AppConstants.AppConstant.zeroValue;
                 obj.Sale.Is_Active = AppConstants.AppConstant.zeroValue;
                 db.SaveChanges();
-                db.SaveChanges();
             }
         }
         public void save()
